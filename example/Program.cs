@@ -21,6 +21,7 @@ while ((line = Console.ReadLine()) != null) {
 	if (word[0] == "wait") level.Wait(float.Parse(word[1]));
 	else if (word[0] == "click") level.Frame(click: word[1]);
 	else if (word[0] == "key") level.Frame(key: Enum.Parse<KeyCode>(word[1]));
+	else continue;
 	Console.WriteLine(level);
 	if (Application.levelToLoad >= 0) {
 		Console.WriteLine("load level " + Application.levelToLoad);
