@@ -42,7 +42,7 @@ public class GameGUI1 : MonoBehaviour {
 	private float temp;
 	private float PauseStrt = 0f;
 	private float PauseEnd = 0f;
-	private bool bol_ = true;
+	private bool isPauseAds = true;
 	public Texture2D missioncompleteBG;
 	public static int lastWaveRemTime;
 	
@@ -220,10 +220,10 @@ public class GameGUI1 : MonoBehaviour {
 		
 		if(isPause == true)
 		{
-		  if(bol_)
+		  if(isPauseAds)
 		  {
 				AdsManager.ShowAdmobInterstitial();
-			   bol_ = false;
+			   isPauseAds = false;
 		  }
 		  GUI.DrawTexture(new Rect(Screen.width*0.0f, Screen.height*0.0f, Screen.width*1f, Screen.height*1f),dialogBG);
 		  GUI.DrawTexture(new Rect(Screen.width*0.01f, Screen.height*0.02f, Screen.width*1, Screen.height*1f),pauseBG);
