@@ -39,7 +39,7 @@ public class GameGUI1 : MonoBehaviour {
 	private float startTime;
 	private float restSeconds;
 	private  float  roundedRestSeconds;
-	private float temp;
+	private float waveStartTime;
 	private float PauseStrt = 0f;
 	private float PauseEnd = 0f;
 	private bool isPauseAds = true;
@@ -79,7 +79,7 @@ public class GameGUI1 : MonoBehaviour {
 	void Start () {
 		isPause=false;
 		loop = 0;
-		temp = 0;
+		waveStartTime = 0;
 		PauseStrt = 0;
 		PauseEnd = 0;
 		countDownSeconds = 50;
@@ -93,7 +93,7 @@ public class GameGUI1 : MonoBehaviour {
 				
 		 if(PlayerPrefs.GetInt("CurrentScore")>10 && PlayerPrefs.GetInt("WavePoints")==1)
 	 	{
-		 	temp = Time.time;
+		 	waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds =65f;
 			wavePoint1.SetActive(false);
@@ -108,7 +108,7 @@ public class GameGUI1 : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("CurrentScore")>30 && PlayerPrefs.GetInt("WavePoints")==2)
 	 	{
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds = 75f;
 			wavePoint1.SetActive(false);
@@ -123,7 +123,7 @@ public class GameGUI1 : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("CurrentScore")>55 && PlayerPrefs.GetInt("WavePoints")==3)
 	 	{
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds =100f;
 			wavePoint1.SetActive(false);
@@ -138,7 +138,7 @@ public class GameGUI1 : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("CurrentScore")>90 && PlayerPrefs.GetInt("WavePoints")==4)
 	 	{
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds = 120f;
 			wavePoint1.SetActive(false);
@@ -155,7 +155,7 @@ public class GameGUI1 : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("CurrentScore")>135 && PlayerPrefs.GetInt("WavePoints")==5)
 	 	{
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			countDownSeconds =140f;
 			wavePoint1.SetActive(false);
@@ -171,7 +171,7 @@ public class GameGUI1 : MonoBehaviour {
 		
 		if(PlayerPrefs.GetInt("CurrentScore")>190 && PlayerPrefs.GetInt("WavePoints")==6)
 		{
-			temp = Time.time;
+			waveStartTime = Time.time;
 			PauseEnd = 0f;
 			messioncomplete = true;
 			PlayerPrefs.SetInt("WavePoints", (PlayerPrefs.GetInt("WavePoints") + 1));
@@ -300,7 +300,7 @@ public class GameGUI1 : MonoBehaviour {
 		}
 		else if(PlayerPrefs.GetInt("CurrentScore")>9 && PlayerPrefs.GetInt("WavePoints")>1)
 		{
-	    	guiTime = Time.time - temp;
+	    	guiTime = Time.time - waveStartTime;
 		}
 		restSeconds = countDownSeconds - guiTime + PauseEnd;
 		roundedRestSeconds = Mathf.CeilToInt(restSeconds);
