@@ -41,7 +41,7 @@ public class GameGUI1 : MonoBehaviour {
 	private  float  roundedRestSeconds;
 	private float waveStartTime;
 	private float PauseStrt = 0f;
-	private float PauseEnd = 0f;
+	private float PausedTime = 0f;
 	private bool isPauseAds = true;
 	public Texture2D missioncompleteBG;
 	public static int lastWaveRemTime;
@@ -81,7 +81,7 @@ public class GameGUI1 : MonoBehaviour {
 		loop = 0;
 		waveStartTime = 0;
 		PauseStrt = 0;
-		PauseEnd = 0;
+		PausedTime = 0;
 		countDownSeconds = 50;
 		Handheld.StopActivityIndicator();
 		messioncomplete = false;
@@ -94,7 +94,7 @@ public class GameGUI1 : MonoBehaviour {
 		 if(PlayerPrefs.GetInt("CurrentScore")>10 && PlayerPrefs.GetInt("WavePoints")==1)
 	 	{
 		 	waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds =65f;
 			wavePoint1.SetActive(false);
 			wavePoint2.SetActive(true);
@@ -109,7 +109,7 @@ public class GameGUI1 : MonoBehaviour {
 		if(PlayerPrefs.GetInt("CurrentScore")>30 && PlayerPrefs.GetInt("WavePoints")==2)
 	 	{
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds = 75f;
 			wavePoint1.SetActive(false);
 			wavePoint2.SetActive(false);
@@ -124,7 +124,7 @@ public class GameGUI1 : MonoBehaviour {
 		if(PlayerPrefs.GetInt("CurrentScore")>55 && PlayerPrefs.GetInt("WavePoints")==3)
 	 	{
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds =100f;
 			wavePoint1.SetActive(false);
 			wavePoint2.SetActive(false);
@@ -139,7 +139,7 @@ public class GameGUI1 : MonoBehaviour {
 		if(PlayerPrefs.GetInt("CurrentScore")>90 && PlayerPrefs.GetInt("WavePoints")==4)
 	 	{
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds = 120f;
 			wavePoint1.SetActive(false);
 			wavePoint2.SetActive(false);
@@ -156,7 +156,7 @@ public class GameGUI1 : MonoBehaviour {
 		if(PlayerPrefs.GetInt("CurrentScore")>135 && PlayerPrefs.GetInt("WavePoints")==5)
 	 	{
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			countDownSeconds =140f;
 			wavePoint1.SetActive(false);
 			wavePoint2.SetActive(false);
@@ -172,7 +172,7 @@ public class GameGUI1 : MonoBehaviour {
 		if(PlayerPrefs.GetInt("CurrentScore")>190 && PlayerPrefs.GetInt("WavePoints")==6)
 		{
 			waveStartTime = Time.time;
-			PauseEnd = 0f;
+			PausedTime = 0f;
 			messioncomplete = true;
 			PlayerPrefs.SetInt("WavePoints", (PlayerPrefs.GetInt("WavePoints") + 1));
 			PlayerPrefs.Save();
@@ -230,7 +230,7 @@ public class GameGUI1 : MonoBehaviour {
 		  if( GUI.Button(new Rect(Screen.width*0.37f, Screen.height*0.34f, Screen.width*0.3f, Screen.height*0.23f),string.Empty,guiSkin.customStyles[7]))
 		  {
 			 isPause = false;
-			 PauseEnd = Time.time - PauseStrt + PauseEnd;
+			 PausedTime = Time.time - PauseStrt + PausedTime;
 		  }
 		 
 		  if( GUI.Button(new Rect(Screen.width*0.17f, Screen.height*0.58f, Screen.width*0.3f, Screen.height*0.23f),string.Empty,guiSkin.customStyles[8]))
@@ -302,7 +302,7 @@ public class GameGUI1 : MonoBehaviour {
 		{
 	    	guiTime = Time.time - waveStartTime;
 		}
-		restSeconds = countDownSeconds - guiTime + PauseEnd;
+		restSeconds = countDownSeconds - guiTime + PausedTime;
 		roundedRestSeconds = Mathf.CeilToInt(restSeconds);
 		if (roundedRestSeconds>0 && !isPause) {
             displaySeconds = roundedRestSeconds % 60;
