@@ -1,4 +1,4 @@
-// The start: plays the Unity engine's part for the game level. It builds the level's objects in
+// Plays the Unity engine's part for the game level. It builds the level's objects in
 // code and runs their frames from the commands typed on standard input (see README).
 using System;
 using System.Linq;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of GameGUI1, through the level that example/ builds and its frames.
+// What GameGUI1 does, each through the level that example/ builds and its frames.
 public class GameTests : IDisposable {
 	
 	public void Dispose() {
